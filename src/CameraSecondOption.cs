@@ -18,7 +18,7 @@ public class CameraSecondOption : MonoBehaviour
    /// </summary>
    public void setCamAngle()
     {
-        if (Constants.SelectedCamAngle == Constants.CAMERA_ANGLE.PASS || Constants.SelectedCamAngle == Constants.CAMERA_ANGLE.FORWARD)
+        if (Constants.SelectedCamAngle == Constants.CAMERA_ANGLE.DEFAULT || Constants.SelectedCamAngle == Constants.CAMERA_ANGLE.FORWARD)
         {
             offset = offset;
         }

@@ -109,7 +109,7 @@ public class HudScript : MonoBehaviour
 
 	public static event Action OnRefillBtnPressed;
 
-	private GameObject fireButtons;
+	public GameObject fireButtons;
 
 	private int TimeToComplete_Timer;
 

@@ -298,7 +298,7 @@ public class MainMenu : MonoBehaviour
 
             // The screen that animates out depends on the game mode. The level load starts only in
             // that animation's completion callback.
-            if(Constants.SelectedGameMode == Constants.GAME_MODE.NORMAL)
+            if(Constants.SelectedGameMode == Constants.GAME_MODE.ESCAPE)
                 LevelScreen.MoveToPostion(1, false, 0, () => StartCoroutine(loadLevelAfterDelay ()));
             else if (Constants.SelectedGameMode == Constants.GAME_MODE.RIOT)
                 RiotLevelScreen.MoveToPostion(1, false, 0, () => StartCoroutine(loadLevelAfterDelay()));

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnableEscapeCheckPointType : MonoBehaviour
+{
+	public int CheckPointType;
+}

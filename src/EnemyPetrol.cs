@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyPetrol : MonoBehaviour
+{
+	public Transform[] points;
+}

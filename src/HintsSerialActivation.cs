@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	public class HintsSerialActivation : MonoBehaviour
+	{
+		public int currentHintnumber;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PetrolPositions : MonoBehaviour
+{
+	public Transform[] PetrolPositionsList;
+}

@@ -1,0 +1,4 @@
+public class WeaponInfo
+{
+	public int id;
+}

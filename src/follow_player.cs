@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class follow_player : MonoBehaviour
+{
+	public bool is_follow_player;
+}

@@ -1,0 +1,6 @@
+namespace SampleClassLibrary.BO.Server
+{
+	public class gangBO
+	{
+	}
+}
