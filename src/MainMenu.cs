@@ -250,6 +250,7 @@ public class MainMenu : MonoBehaviour
     public void OnPlayButtonPressed()
     {
         hideTapdaqAd();
+        OnPlayPressed();
 
         LeanTween.rotateY(door, -70f, 1f);
         // On first launch the level list is skipped and level 1 starts immediately.
@@ -257,6 +258,7 @@ public class MainMenu : MonoBehaviour
         {
             PreferenceManager.setFirstLaunch();
             Constants.Selected_Level = 1;
+            OnLevel1Pressed();
             if(!Constants.OnNextPressed)
                 SingeltonBase<GAManager>.Instance.LogDesignEvent("SplashStart:MainMenuScreen:PlayButtonMainMenu");
             loadGameplayScene();

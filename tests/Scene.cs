@@ -11,9 +11,22 @@ public static class Scene
 	public static void Load(string scene)
 	{
 		Game.Start();
+		Open(scene);
+	}
+
+	public static void Open(string scene)
+	{
 		Host.Load(scene);
 		Host.Frame();
 	}
+
+	/// <summary>Saves the energy as the given units, the rest coming back at 600 s a unit.</summary>
+	public static void SetEnergy(int units)
+	{
+		PlayerPrefs.SetString("EnergyFullAt", System.DateTime.UtcNow.AddSeconds((10 - units) * 600).Ticks.ToString());
+	}
+
+	public static bool Shown(string panel) { return Find(panel).transform.localPosition == Vector3.zero; }
 
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 

@@ -4,9 +4,7 @@ using UnityEngine;
 
 public abstract class CNAbstractController : MonoBehaviour
 {
-	Camera parentCamera;
-
-	public Camera ParentCamera { get { return parentCamera ?? Camera.main; } set { parentCamera = value; } }
+	public Camera ParentCamera { get { return Camera.main; } }
 
 	public Vector2 CurrentAxisValues { get; protected set; }
 
@@ -57,7 +55,7 @@ public abstract class CNAbstractController : MonoBehaviour
 /// <summary>The stick sits at the screen origin; a finger DragRadius away gives a full axis.</summary>
 public class CNJoystick : CNAbstractController
 {
-	public float DragRadius = 100f;
+	const float DragRadius = 100f;
 
 	void Update()
 	{

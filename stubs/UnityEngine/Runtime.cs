@@ -60,8 +60,6 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		public static int GetInt(string key) { return GetInt(key, 0); }
-
 		public static int GetInt(string key, int defaultValue)
 		{
 			string v;
