@@ -546,8 +546,8 @@ public class HudScript : MonoBehaviour
 		{
 			base.Invoke("OpenJailDoors", 10f);
 		}
-		base.StartCoroutine(this.TimerProgress());
-		base.StartCoroutine(this.startTimer());
+		base.StartCoroutine("TimerProgress");
+		base.StartCoroutine("startTimer");
 	}
 
 	public void playfollowme()

@@ -28,6 +28,19 @@ public static class Scene
 
 	public static bool Shown(string panel) { return Find(panel).transform.localPosition == Vector3.zero; }
 
+	/// <summary>"School escape" loaded directly for a level, as the loading scene would, with the level built.</summary>
+	public static void Play(int level = 1, System.Action saved = null)
+	{
+		Game.Start();
+		PreferenceManager.setItemEquipped(1);
+		Constants.Selected_Level = level;
+		if (saved != null) saved();
+		Open(Constants.SceneName.Gameplay);
+		Host.Run(0.1f);
+	}
+
+	public static HudScript Hud { get { return Get<HudScript>("Hud"); } }
+
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 
 	public static T Get<T>(string name) where T : class { return Find(name).GetComponent<T>(); }
