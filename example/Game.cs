@@ -418,6 +418,7 @@ public static class Game
 		wife.tag = Constants.TANK3D_TAG_FAMILY;
 		Add<BoxCollider>(wife);
 		Add<Rigidbody>(wife);
+		Add<HealthController>(wife);
 		Civilian civilian = Add<Civilian>(wife);
 		civilian.enabled = false;
 		civilian.self = Add<NavMeshAgent>(wife);
@@ -466,6 +467,8 @@ public static class Game
 		controls.ComboButton = Button("ComboButton", items);
 		controls.SuperMoveBar = Add<tk2dUIProgressBar>(controls.SuperMoveButton);
 		controls.ClimbDownPoint = At(Obj("ClimbDownPoint"), 0, 2, 12).transform;
+		controls.gravity = new Vector3(0, -10, 0);
+		controls.is_sink_in_hand = true;
 		controls.sinktohide = Obj("Sink");
 		Add<BoxCollider>(controls.sinktohide).isTrigger = true;
 		Add<Rigidbody>(controls.sinktohide).useGravity = false;

@@ -1,5 +1,6 @@
 // Stand-in for the CN Controls package: the abstract controller the touchpads build on, the joystick
 // (a drag on the stick gives the axes) and the follow-camera type. They read the host's touches.
+using System;
 using UnityEngine;
 
 public abstract class CNAbstractController : MonoBehaviour
@@ -52,7 +53,7 @@ public abstract class CNAbstractController : MonoBehaviour
 	protected abstract void TweakControl(Vector2 touchPosition);
 }
 
-/// <summary>The stick sits at the screen origin; a finger DragRadius away gives a full axis.</summary>
+/// <summary>The stick sits at the screen origin; a finger DragRadius away on an axis gives that axis in full.</summary>
 public class CNJoystick : CNAbstractController
 {
 	const float DragRadius = 100f;
@@ -66,8 +67,7 @@ public class CNJoystick : CNAbstractController
 
 	protected override void TweakControl(Vector2 touchPosition)
 	{
-		Vector3 axes = new Vector3(touchPosition.x / DragRadius, touchPosition.y / DragRadius, 0);
-		if (axes.sqrMagnitude > 1f) axes.Normalize();
+		Vector3 axes = new Vector3(Math.Clamp(touchPosition.x / DragRadius, -1f, 1f), Math.Clamp(touchPosition.y / DragRadius, -1f, 1f), 0);
 		CurrentAxisValues = axes;
 		OnControllerMoved(axes);
 	}
