@@ -284,6 +284,7 @@ public static class Game
 		Add<EnableEscapeCheckPointType>(spawn.escapeCheckPoint);
 		GameObject hints = Obj("Hints");
 		spawn.PopUpDes = new HintDesc[] { Add<HintDesc>(Prop("Hint1", "Hint", hints)), Add<HintDesc>(Prop("Hint2", "Hint", hints)) };
+		spawn.PopUpDes[1].ShoutIconHint = true;
 		spawn.enemyPrefabs = new GameObject[] { Enemy("Guard"), Enemy("Warden") };
 		spawn.hurdlesPrefabs = Hurdles();
 		spawn.kidsPrefabs = new GameObject[] { Kid("Kid"), Kid("Girl") };
@@ -308,9 +309,9 @@ public static class Game
 		spawn.Diamond = Host.Asset("Diamond");
 		spawn.Card = Prop("LaserCard", "LaserCard");
 		spawn.CCTVCamera = Host.Asset("CCTVCamera");
-		Prop("Light", "CCTVLight", spawn.CCTVCamera);
+		Prop("CCTVLight", "CCTVLight", spawn.CCTVCamera);
 		spawn.Sniper = Host.Asset("Sniper");
-		Prop("Light", "SniperLight", spawn.Sniper);
+		Prop("SniperLight", "SniperLight", spawn.Sniper);
 		spawn.SearchLight = Prop("SearchLight", "SearchLight");
 		spawn.LaserFence = Laser("LaserFence", "LaserFence");
 		spawn.InvisibleLaserFence = Laser("InvisibleLaser", "InfraRedLight");
@@ -573,7 +574,6 @@ public static class Game
 		def.wifePosition = mark("Wife", -2, 2);
 		def.EscapeCheckPint = mark("EscapeCheckPoint", 0, 45);
 		def.PopUpDes = new HintDesc[] { Hint(mark("Hint1", 0, 8), "The guards sleep after midnight. Find the key in the kitchen.", true, false), Hint(mark("Hint2", 0, 16), "Jump over the fence near the gym.", false, true) };
-		def.PopUpDes[1].ShoutIconHint = true;
 		def.HammerPos = mark("Hammer", 6, 6);
 		def.WrenchPos = mark("Wrench", 7, 6);
 		def.Bat = mark("Bat", 8, 6);
