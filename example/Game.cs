@@ -179,6 +179,17 @@ public static class Game
 		menu.energyTime = Text("EnergyTime", menu.Energy.gameObject);
 		menu.mEnergyBar = Add<EnergyBar>(Obj("EnergyBar", ui));
 
+		// The tutorials, which the game switches on for a first launch and after the first level.
+		Tank3DBeforePlayTutorial before = Add<Tank3DBeforePlayTutorial>(Obj("BeforePlayTutorial", ui, null, false));
+		before.OptionsButtons = new Transform[] { menu.StoreButton.transform, menu.LeaderBoardButton.transform };
+		before.PlayEnforcer = Obj("PlayPrompt", ui).transform;
+		before.scroll = Add<BoxCollider>(Obj("LevelScroll", menu.LevelScreen.gameObject));
+		Tank3DAfterFirstLevelPlayTutorial after = Add<Tank3DAfterFirstLevelPlayTutorial>(Obj("AfterFirstLevelTutorial", ui, null, false));
+		after.menu = menu;
+		after.PlayEnforcer = Obj("NextPrompt", ui, null, false).transform;
+		Text("NextPromptText", after.PlayEnforcer.gameObject);
+		after.scroll = before.scroll;
+
 		menu.connectingScreenTxt = Text("ConnectingText", ui, false);
 		menu.coinCurrency = Text("Coins", ui);
 		menu.cashCurrency = Text("Cash", ui);

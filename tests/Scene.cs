@@ -20,6 +20,14 @@ public static class Scene
 		Host.Frame();
 	}
 
+	/// <summary>A small scene a test builds, loaded as the engine loads scenes.</summary>
+	public static void Small(System.Action build)
+	{
+		Game.Start();
+		Host.Scene("Small", build);
+		Open("Small");
+	}
+
 	/// <summary>Saves the energy as the given units, the rest coming back at 600 s a unit.</summary>
 	public static void SetEnergy(int units)
 	{

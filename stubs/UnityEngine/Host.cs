@@ -182,14 +182,14 @@ namespace UnityEngine
 		{
 			if (c.trigger)
 			{
-				Send(c.a.gameObject, "OnTrigger" + phase, c.b, true, false);
-				Send(c.b.gameObject, "OnTrigger" + phase, c.a, true, false);
+				Send(c.a.gameObject, "OnTrigger" + phase, c.b, true, false, true);
+				Send(c.b.gameObject, "OnTrigger" + phase, c.a, true, false, true);
 			}
 			else
 			{
 				Vector3 point = (c.a.transform.position + c.b.transform.position) * 0.5f;
-				Send(c.a.gameObject, "OnCollision" + phase, new Collision(c.b, point), true, false);
-				Send(c.b.gameObject, "OnCollision" + phase, new Collision(c.a, point), true, false);
+				Send(c.a.gameObject, "OnCollision" + phase, new Collision(c.b, point), true, false, true);
+				Send(c.b.gameObject, "OnCollision" + phase, new Collision(c.a, point), true, false, true);
 			}
 		}
 
@@ -326,15 +326,18 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>SendMessage: every behaviour of the object that has the method, with the value when it takes one.</summary>
-		public static void Send(GameObject go, string name, object value, bool hasValue, bool requireReceiver)
+		/// <summary>
+		/// SendMessage: every behaviour of the object that has the method, with the value when it takes one.
+		/// Contacts reach enabled behaviours only.
+		/// </summary>
+		public static void Send(GameObject go, string name, object value, bool hasValue, bool requireReceiver, bool enabledOnly = false)
 		{
 			if (!go.Live) return;
 			bool received = false;
 			foreach (Component c in go.components.ToArray())
 			{
 				MonoBehaviour b = c as MonoBehaviour;
-				if (b == null || b.destroyed) continue;
+				if (b == null || b.destroyed || (enabledOnly && !b.enabledFlag)) continue;
 				MethodInfo m = FindMethod(b.GetType(), name);
 				if (m == null) continue;
 				ParameterInfo[] ps = m.GetParameters();
