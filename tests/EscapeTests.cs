@@ -5,16 +5,11 @@ using Xunit;
 /// <summary>E1 to E7: StickManEscape's triggers on the player, with the props the level places.</summary>
 public class EscapeTests
 {
-	static GameObject Player { get { return Scene.Find("Player"); } }
+	static GameObject Player { get { return Scene.Player; } }
 	static HealthController Health { get { return Player.GetComponent<HealthController>(); } }
 	static GameObject[] Enemies { get { return GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY); } }
 
-	static void Started()
-	{
-		Scene.Play(1);
-		Scene.Tap("Hud", "onMissionContinuePressed");
-		Host.Run(0.1f);
-	}
+	static void Started() { Scene.Started(); }
 
 	static void Touch(string prop) { Assert.True(Host.Touch(Player, Scene.Find(prop)), prop); }
 

@@ -5,17 +5,12 @@ using Xunit;
 /// <summary>P1 to P8: the player, combat, health and the civilians in School escape.</summary>
 public class PlayerTests
 {
-	static GameObject Player { get { return Scene.Find("Player"); } }
+	static GameObject Player { get { return Scene.Player; } }
 	static Controller3DExample Controls { get { return Player.GetComponent<Controller3DExample>(); } }
 	static Animator Anim { get { return Player.GetComponent<Animator>(); } }
 	static GameObject Guard { get { return GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY)[0]; } }
 
-	static void Started()
-	{
-		Scene.Play(1);
-		Scene.Tap("Hud", "onMissionContinuePressed");
-		Host.Run(0.1f);
-	}
+	static void Started() { Scene.Started(); }
 
 	static object Param(string name) { return Anim.parameters[name]; }
 

@@ -47,7 +47,17 @@ public static class Scene
 		Host.Run(0.1f);
 	}
 
+	/// <summary>Level 1 with its mission continued.</summary>
+	public static void Started()
+	{
+		Play(1);
+		Tap("Hud", "onMissionContinuePressed");
+		Host.Run(0.1f);
+	}
+
 	public static HudScript Hud { get { return Get<HudScript>("Hud"); } }
+
+	public static GameObject Player { get { return Find("Player"); } }
 
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 

@@ -171,7 +171,7 @@ namespace UnityEngine
 			if (!enabled || !hasPath) return;
 			Vector3 d = target - transform.position;
 			float step = Speed * Time.deltaTime;
-			transform.position = d.magnitude <= step ? target : transform.position + d / d.magnitude * step;
+			transform.position = d.magnitude <= step ? target : transform.position + d * (step / d.magnitude);
 		}
 	}
 }
