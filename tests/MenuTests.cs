@@ -192,18 +192,11 @@ public class MenuTests
 		Assert.True(Scene.Shown("IAPScreen"));
 		Assert.NotNull(Scene.Find("CashPage"));
 		Assert.True(Scene.Logged("InAppHandler: no store"));
-		Raise("AdStatusRecieved", true);
+		Scene.Raise(typeof(InAppHandler), "AdStatusRecieved", true);
 		Assert.True(PreferenceManager.AdsRemoved);
 		PreferenceManager.setPlayerCash(500);
-		Raise("CashPurchased", 500);
+		Scene.Raise(typeof(InAppHandler), "CashPurchased", 500);
 		Assert.Equal("500", Scene.Text("Cash"));
-	}
-
-	/// <summary>Only a test raises the billing stand-in's events.</summary>
-	static void Raise(string name, object value)
-	{
-		Delegate handler = (Delegate)typeof(InAppHandler).GetField(name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
-		handler.DynamicInvoke(value);
 	}
 
 	[Fact]

@@ -13,11 +13,6 @@ public class OtherTests
 		return go.AddComponent<T>();
 	}
 
-	static void Raise(Type type, string name, object value)
-	{
-		((Delegate)type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).DynamicInvoke(value);
-	}
-
 	static Canon CanonScene(bool byPlayer, Constants.Bullet_Pattern pattern)
 	{
 		Canon canon = null;
@@ -280,12 +275,12 @@ public class OtherTests
 		int left = 0, right = 0;
 		Tank3DTurretRotationMonitor.OnLeftDone = () => left++;
 		Tank3DTurretRotationMonitor.OnRightDone = () => right++;
-		Raise(typeof(SingleJoyStickController), "OnTurnTurretRight", 0.5f);
-		Raise(typeof(SingleJoyStickController), "OnTurnTurretLeft", -0.1f);
+		Scene.Raise(typeof(SingleJoyStickController), "OnTurnTurretRight", 0.5f);
+		Scene.Raise(typeof(SingleJoyStickController), "OnTurnTurretLeft", -0.1f);
 		Assert.Equal(0, left + right);
-		Raise(typeof(SingleJoyStickController), "OnTurnTurretLeft", -0.2f);
-		Raise(typeof(SingleJoyStickController), "OnTurnTurretRight", 0.3f);
-		Raise(typeof(SingleJoyStickController), "OnTurnTurretLeft", -0.5f);
+		Scene.Raise(typeof(SingleJoyStickController), "OnTurnTurretLeft", -0.2f);
+		Scene.Raise(typeof(SingleJoyStickController), "OnTurnTurretRight", 0.3f);
+		Scene.Raise(typeof(SingleJoyStickController), "OnTurnTurretLeft", -0.5f);
 		Assert.Equal(1, left);
 		Assert.Equal(1, right);
 		int encounters = 0;

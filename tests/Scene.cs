@@ -70,6 +70,12 @@ public static class Scene
 		Host.Send(Find(target), message, value, value != null, true);
 	}
 
+	/// <summary>Raises a static event that only the game's code or a test raises (no stand-in does).</summary>
+	public static void Raise(System.Type type, string name, object value)
+	{
+		((System.Delegate)type.GetField(name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).DynamicInvoke(value);
+	}
+
 	public static bool Logged(string part) { return Host.Logs.Any(l => l.Contains(part)); }
 
 	public static void NoErrors() { Assert.DoesNotContain(Host.Logs, l => l.StartsWith("Error")); }

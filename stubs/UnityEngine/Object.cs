@@ -31,8 +31,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-
 		public static void Destroy(Object o) { Destroy(o, 0f); }
 
 		public static void Destroy(Object o, float t)
