@@ -3,6 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Health of the player or of an enemy. The player's hits go to the HUD; an enemy dies once, at 0.
+/// A body already at 0 health takes no further hit.
 /// A death is handed on to a Tank3DLevelController when the scene has one.
 /// </summary>
 public class HealthController : MonoBehaviour
@@ -19,7 +20,10 @@ public class HealthController : MonoBehaviour
 
 	public void getHitWithDamage(float damage, int hitType, bool showEffect)
 	{
-		bool wasAlive = health > 0f;
+		if (health <= 0f)
+		{
+			return;
+		}
 		health -= damage;
 		if (health < 0f)
 		{
@@ -32,13 +36,13 @@ public class HealthController : MonoBehaviour
 		if (CompareTag(Constants.TANK3D_TAG_PLAYER))
 		{
 			Constants.getHud().onPlayerHit(health, TotalHealth);
-			if (wasAlive && health == 0f)
+			if (health == 0f)
 			{
 				GetComponent<Controller3DExample>().isDead = true;
 				handOnDeath("PlayerDied");
 			}
 		}
-		else if (wasAlive && health == 0f)
+		else if (health == 0f && CompareTag(Constants.TANK3D_TAG_ENEMY))
 		{
 			Constants.enemieskilledinSession++;
 			Constants.lastSurvKilled++;

@@ -204,6 +204,25 @@ public class PlayerTests
 	}
 
 	[Fact]
+	public void NoHitAtZeroHealthSoTheGameEndsOnce()
+	{
+		Started();
+		Host.Touch(Player, Scene.Find("ElectricFence(Clone)"));
+		Host.Touch(Player, Scene.Find("Lava"));
+		Host.Run(1);
+		Assert.Single(Host.Logs, l => l == "GA design Mission1:Fail");
+	}
+
+	[Fact]
+	public void OnlyEnemiesDieAsEnemies()
+	{
+		Started();
+		Scene.Find("Wife(Clone)").GetComponent<HealthController>().getHitWithDamage(200, 1, true);
+		Assert.Equal(0, Constants.enemieskilledinSession);
+		Scene.NoErrors();
+	}
+
+	[Fact]
 	public void GuardAlertReportsOnlyToListedGuards()
 	{
 		Started();
