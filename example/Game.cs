@@ -270,6 +270,7 @@ public static class Game
 		GameObject lockedJailDoor = Obj("LockedJailDoor");
 		Add<Rigidbody>(lockedJailDoor).constraints = Frozen;
 		GameObject safeArea = At(Obj("SafeArea"), 0, 0, 60);
+		Add<BoxCollider>(safeArea).isTrigger = true;
 		At(Prop("DoorTrigger", Constants.Door, Obj("Doors")), 0, 0, 20);
 		At(Prop("TempTest", Constants.TANK3D_TAG_TEMP, Obj("Traps")), 5, 0, 25);
 		At(Prop("Uniform", "Uniform", Obj("Props")), -5, 0, 5);

@@ -136,6 +136,11 @@ public class Civilian : MonoBehaviour {
 		{
 			Constants.family_die = true;
 		}
+
+		if(collision.gameObject == safeArea)
+		{
+			reachSafeArea();
+		}
     }
 
 

@@ -95,6 +95,10 @@ public class StickManEscape : MonoBehaviour {
 	/// Unparenting on exit stops the player from being carried by a tile it has left.
 	/// </summary>
 	void OnTriggerExit(Collider collision) {
+		if(collision.gameObject.tag == Constants.Door)
+		{
+			Constants.InDoorCollider = false;
+		}
 		if(collision.gameObject.tag.Equals("Tile"))
 		{
 			Constants.StandingOnTiles =false;
@@ -121,6 +125,10 @@ public class StickManEscape : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider collision) 
 	{
+		if(collision.gameObject.tag == Constants.Door)
+		{
+			Constants.InDoorCollider = true;
+		}
 		// Completes only once every session enemy is dead. A later visit does nothing because
 		// firsttime is already false.
 		if(collision.gameObject.tag.Equals(Constants.TANK3D_TAG_ESCAPE_CHECKPOINT) && Constants.enemieskilledinSession>=Constants.totalEnemies && firsttime)

@@ -268,8 +268,10 @@ public class PlayerTests
 	{
 		Started();
 		Scene.Tap("Player", "OnFile");
-		Assert.DoesNotContain("File", Anim.triggers);
-		Constants.InDoorCollider = true;
+		GameObject door = Scene.Find("DoorTrigger");
+		Host.Touch(Player, door);
+		Scene.Tap("Player", "OnFile");
+		Host.Leave(Player, door);
 		Scene.Tap("Player", "OnFile");
 		foreach (string action in new[] { "OnWrench", "HitWithRod", "HitWithHammer", "OnJump" }) Scene.Tap("Player", action);
 		Assert.Equal(new[] { "File", "Wrench", "Rod", "Hammer", "Jump" }, Anim.triggers);
@@ -295,7 +297,7 @@ public class PlayerTests
 		Assert.Equal(1, wife.GetComponent<Animator>().parameters["State"]);
 		Host.Run(1);
 		Assert.Equal(0, wife.GetComponent<Animator>().parameters["State"]);
-		Host.Send(wife, "reachSafeArea", null, false, true);
+		Host.Touch(wife, Scene.Find("SafeArea"));
 		Assert.True(Scene.Logged("Mission1:Success"));
 	}
 
