@@ -20,5 +20,6 @@ public class IAPScreenManager : MonoBehaviour
 	void onGetCash()
 	{
 		cashPage.SetActive(true);
+		FindObjectOfType<MainMenu>().SetIgnoreInput(false);
 	}
 }

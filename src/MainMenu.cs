@@ -461,6 +461,7 @@ public class MainMenu : MonoBehaviour
 
     void OnEnergyRefillCanceled()
     {
+        isEnergyView = false;
         Energy.MoveToPostion(1);
     }
 

@@ -172,6 +172,29 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void BackClosesTheCashScreen()
+	{
+		OpenMenu();
+		Scene.Tap("MainMenu", "OnAdCashPressed");
+		Host.Run(1);
+		Scene.Tap("MainMenu", "OnBackButtonPressed");
+		Assert.False(Menu.isIAPView);
+		Scene.Tap("MainMenu", "OnBackButtonPressed");
+		Assert.True(Host.QuitRequested);
+	}
+
+	[Fact]
+	public void BackAfterAnEnergyCancelClosesTheLevelList()
+	{
+		OpenMenu(LaterLaunch);
+		Scene.Tap("MainMenu", "OnPlayButtonPressed");
+		Scene.Tap("MainMenu", "OnEnergyPressed");
+		Scene.Tap("MainMenu", "OnEnergyRefillCanceled");
+		Scene.Tap("MainMenu", "OnBackButtonPressed");
+		Assert.Equal(MainMenu.View.START, Menu.currentView);
+	}
+
+	[Fact]
 	public void BackIsIgnoredWhileInputIsLocked()
 	{
 		OpenMenu();
