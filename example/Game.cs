@@ -179,7 +179,7 @@ public static class Game
 		menu.energyTime = Text("EnergyTime", menu.Energy.gameObject);
 		menu.mEnergyBar = Add<EnergyBar>(Obj("EnergyBar", ui));
 
-		// The tutorials, which the game switches on for a first launch and after the first level.
+		// The tutorials, placed inactive: nothing in the scripts switches them on.
 		Tank3DBeforePlayTutorial before = Add<Tank3DBeforePlayTutorial>(Obj("BeforePlayTutorial", ui, null, false));
 		before.OptionsButtons = new Transform[] { menu.StoreButton.transform, menu.LeaderBoardButton.transform };
 		before.PlayEnforcer = Obj("PlayPrompt", ui).transform;
@@ -267,8 +267,9 @@ public static class Game
 		Obj("BrokenSink", null, "BrokenSink");
 		Add<Rigidbody>(Obj("Level4Door", null, "Level4Door")).constraints = Frozen;
 		Add<Rigidbody>(Obj("JailDoor", null, "MainControlDoors")).constraints = Frozen;
-		GameObject lockedJailDoor = Obj("LockedJailDoor");
+		GameObject lockedJailDoor = At(Obj("LockedJailDoor"), 0, 0, 3);
 		Add<Rigidbody>(lockedJailDoor).constraints = Frozen;
+		Add<BoxCollider>(lockedJailDoor);
 		GameObject safeArea = At(Obj("SafeArea"), 0, 0, 60);
 		Add<BoxCollider>(safeArea).isTrigger = true;
 		At(Prop("DoorTrigger", Constants.Door, Obj("Doors")), 0, 0, 20);
@@ -297,7 +298,7 @@ public static class Game
 		GameObject hints = Obj("Hints");
 		spawn.PopUpDes = new HintDesc[] { Add<HintDesc>(Prop("Hint1", "Hint", hints)), Add<HintDesc>(Prop("Hint2", "Hint", hints)) };
 		spawn.PopUpDes[1].ShoutIconHint = true;
-		spawn.enemyPrefabs = new GameObject[] { Enemy("Guard"), Enemy("Warden") };
+		spawn.enemyPrefabs = new GameObject[] { Enemy("Guard"), Enemy("Warden"), Enemy("Jailer") };
 		spawn.hurdlesPrefabs = Hurdles();
 		spawn.kidsPrefabs = new GameObject[] { Kid("Kid"), Kid("Girl") };
 		spawn.friendPrefab = Host.Asset("Friend");
@@ -342,14 +343,14 @@ public static class Game
 		Add<CameraShake>(Obj("CameraShake", cameraObject));
 		Add<CameraFollowExample>(Obj("CameraFollow"));
 
-		// A bystander who panics near the player.
-		GameObject bystander = At(Obj("Bystander"), 30, 0, 30);
+		// A bystander who panics near the player, beside the final checkpoint where the teleport puts the player.
+		GameObject bystander = At(Obj("Bystander"), 3, 0, 50);
 		Add<Animator>(bystander);
 		Add<NavMeshAgent>(bystander);
 		Add<AudioSource>(bystander);
 		randoCivillianMovement panic = Add<randoCivillianMovement>(bystander);
 		panic.position = new Transform[20];
-		for (int i = 0; i < 20; i++) panic.position[i] = At(Obj("RunPoint" + (i + 1), null), 30 + 4 * (i % 5), 0, 40 + 4 * (i / 5)).transform;
+		for (int i = 0; i < 20; i++) panic.position[i] = At(Obj("RunPoint" + (i + 1), null), 8 + 3 * (i % 5), 0, 44 + 3 * (i / 5)).transform;
 	}
 
 	const RigidbodyConstraints Frozen = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
@@ -563,7 +564,7 @@ public static class Game
 		{
 			Guard(mark("AngryGuard", 15, 15), 0, 0, false),
 			Guard(mark("PatrolGuard", -15, 15), 1, 2, true),
-			Guard(mark("Guard1", 15, -15), 0, 1, false),
+			Guard(mark("Guard1", 15, -15), 2, 1, false),
 		};
 		def.positions[0].type = LevelPositionData.PositionType.STANDINGANGRY;
 		def.positions[1].guardsIDs = new int[] { 1 };

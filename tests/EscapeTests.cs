@@ -19,11 +19,16 @@ public class EscapeTests
 	public void E1CheckPointCompletesOnceAfterEveryEnemyIsDead()
 	{
 		Started();
-		Touch("EscapeCheckPoint");
-		Assert.False(Scene.Logged("Mission1:Success"));
-		Host.Leave(Player, Scene.Find("EscapeCheckPoint"));
-		foreach (GameObject enemy in Enemies) enemy.GetComponent<HealthController>().getHitWithDamage(100, 1, true);
-		Host.Run(1.1f);
+		foreach (string guard in new[] { "Guard(Clone)", "Warden(Clone)", "Jailer(Clone)" })
+		{
+			Touch("EscapeCheckPoint");
+			Assert.False(Scene.Logged("Mission1:Success"));
+			Host.Leave(Player, Scene.Find("EscapeCheckPoint"));
+			Host.Touch(Scene.Find("KillRange"), Scene.Find(guard));
+			Scene.Tap("Player", "OnStrangleAtackStart");
+			Host.Run(1);
+		}
+		Host.Run(0.1f);
 		Assert.Equal(0f, (float)Player.GetComponent<Animator>().parameters["Translate"]);
 		Touch("EscapeCheckPoint");
 		Assert.False(Scene.Get<MeshRenderer>("EscapeCheckPoint").enabled);

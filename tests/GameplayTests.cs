@@ -83,6 +83,8 @@ public class GameplayTests
 		Assert.Equal("02:59", Scene.Text("Timer"));
 		Assert.InRange(Scene.Get<tk2dClippedSprite>("TimerBar").ClipRect.width, 0.99f, 0.995f);
 		Assert.False(Scene.Shown("MissionScreen"));
+		Host.Run(177);
+		Assert.Equal("00:02", Scene.Text("Timer"));
 	}
 
 	[Fact]

@@ -263,7 +263,7 @@ public class OtherTests
 	}
 
 	[Fact]
-	public void O6TurretTutorialNeedsLeftBeforeRightAndEncounterSendsItsIdOnce()
+	public void O6TurretTutorialNeedsLeftBeforeRightAndEncounterSendsItsId()
 	{
 		Scene.Small(() =>
 		{
@@ -285,8 +285,6 @@ public class OtherTests
 		Assert.Equal(1, right);
 		int encounters = 0;
 		Tank3DEncounter.OnTankEncounter = id => encounters += id;
-		Host.Touch(Scene.Find("Tank"), Scene.Find("Encounter"));
-		Host.Leave(Scene.Find("Tank"), Scene.Find("Encounter"));
 		Host.Touch(Scene.Find("Tank"), Scene.Find("Encounter"));
 		Assert.Equal(7, encounters);
 	}

@@ -324,8 +324,8 @@ public class PlayerTests
 		GameObject bystander = Scene.Find("Bystander");
 		Host.Run(0.1f);
 		Assert.False(bystander.GetComponent<Animator>().parameters.ContainsKey("State"));
-		Player.transform.parent.position = new Vector3(27, 0, 30);
-		Host.Run(0.1f);
+		Host.Touch(Player, Scene.Find("TelePort(Clone)"));
+		Host.Run(2.1f);
 		Assert.Equal(1, bystander.GetComponent<Animator>().parameters["State"]);
 		Vector3 target = bystander.GetComponent<NavMeshAgent>().destination;
 		Assert.Contains(bystander.GetComponent<randoCivillianMovement>().position, p => p.position == target);

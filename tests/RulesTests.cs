@@ -85,15 +85,18 @@ public class RulesTests
 	[Fact]
 	public void PhysicsPushMovesBodiesSidewaysOnly()
 	{
-		Scene.Load(Constants.SceneName.Gameplay);
-		GameObject crate = new GameObject("Crate");
-		Rigidbody body = crate.AddComponent<Rigidbody>();
-		BoxCollider box = crate.AddComponent<BoxCollider>();
-		GameObject player = Scene.Find("Player");
-		Host.Send(player, "OnControllerColliderHit", new ControllerColliderHit { collider = box, moveDirection = new Vector3(1, 0.5f, 0) }, true, true);
-		Assert.Equal(new Vector3(2, 0, 0), body.velocity);
+		Scene.Started();
+		Scene.Tap("Player", "OnDoorUnlocked");
+		Host.Run(4);
+		GameObject door = Scene.Find("LockedJailDoor");
+		Host.Touch(Scene.Player, door);
+		Rigidbody body = door.GetComponent<Rigidbody>();
+		Assert.Equal(0f, body.velocity.y);
+		Assert.Equal(2f, body.velocity.magnitude, 3);
 		body.velocity = Vector3.zero;
-		Host.Send(player, "OnControllerColliderHit", new ControllerColliderHit { collider = box, moveDirection = new Vector3(1, -0.5f, 0) }, true, true);
+		Host.Leave(Scene.Player, door);
+		door.transform.position = Scene.Player.transform.position + new Vector3(0.5f, -1, 0);
+		Host.Touch(Scene.Player, door);
 		Assert.Equal(Vector3.zero, body.velocity);
 	}
 }

@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 0.02f;
 
-		internal class Pending { public MonoBehaviour owner; public string method; public float due; }
+		internal class Pending { public MonoBehaviour owner; public string method; public double due; }
 
 		internal class Contact { public Collider a, b; public bool trigger; }
 
@@ -21,7 +21,7 @@ namespace UnityEngine
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static List<Coroutine> routines = new List<Coroutine>();
 		internal static List<Pending> invokes = new List<Pending>();
-		internal static List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
+		internal static List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
 		internal static List<Contact> contacts = new List<Contact>();
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		internal static List<Touch> touches = new List<Touch>();
@@ -122,7 +122,7 @@ namespace UnityEngine
 			inEndOfFrame = true;
 			Resume(c => c.kind == 3 && frame >= c.mark);
 			inEndOfFrame = false;
-			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
+			foreach (KeyValuePair<Object, double> d in destroyQueue.ToArray())
 				if (d.Value <= Time.time + 1e-6f)
 				{
 					destroyQueue.Remove(d);
@@ -157,7 +157,21 @@ namespace UnityEngine
 			Contact c = new Contact { a = ca, b = cb, trigger = ca.isTrigger || cb.isTrigger };
 			contacts.Add(c);
 			Notify(c, "Enter");
+			if (!c.trigger)
+			{
+				ControllerHit(ca, cb);
+				ControllerHit(cb, ca);
+			}
 			return true;
+		}
+
+		/// <summary>A CharacterController running into a solid collider hears of it, moving towards it.</summary>
+		static void ControllerHit(Collider controller, Collider other)
+		{
+			if (!(controller is CharacterController)) return;
+			Vector3 towards = other.transform.position - controller.transform.position;
+			towards.Normalize();
+			Send(controller.gameObject, "OnControllerColliderHit", new ControllerColliderHit { collider = other, moveDirection = towards }, true, false);
 		}
 
 		public static void Leave(GameObject a, GameObject b)
@@ -182,14 +196,14 @@ namespace UnityEngine
 		{
 			if (c.trigger)
 			{
-				Send(c.a.gameObject, "OnTrigger" + phase, c.b, true, false, true);
-				Send(c.b.gameObject, "OnTrigger" + phase, c.a, true, false, true);
+				Send(c.a.gameObject, "OnTrigger" + phase, c.b, true, false);
+				Send(c.b.gameObject, "OnTrigger" + phase, c.a, true, false);
 			}
 			else
 			{
 				Vector3 point = (c.a.transform.position + c.b.transform.position) * 0.5f;
-				Send(c.a.gameObject, "OnCollision" + phase, new Collision(c.b, point), true, false, true);
-				Send(c.b.gameObject, "OnCollision" + phase, new Collision(c.a, point), true, false, true);
+				Send(c.a.gameObject, "OnCollision" + phase, new Collision(c.b, point), true, false);
+				Send(c.b.gameObject, "OnCollision" + phase, new Collision(c.a, point), true, false);
 			}
 		}
 
@@ -326,18 +340,15 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>
-		/// SendMessage: every behaviour of the object that has the method, with the value when it takes one.
-		/// Contacts reach enabled behaviours only.
-		/// </summary>
-		public static void Send(GameObject go, string name, object value, bool hasValue, bool requireReceiver, bool enabledOnly = false)
+		/// <summary>SendMessage: every behaviour of the object that has the method, with the value when it takes one.</summary>
+		public static void Send(GameObject go, string name, object value, bool hasValue, bool requireReceiver)
 		{
 			if (!go.Live) return;
 			bool received = false;
 			foreach (Component c in go.components.ToArray())
 			{
 				MonoBehaviour b = c as MonoBehaviour;
-				if (b == null || b.destroyed || (enabledOnly && !b.enabledFlag)) continue;
+				if (b == null || b.destroyed) continue;
 				MethodInfo m = FindMethod(b.GetType(), name);
 				if (m == null) continue;
 				ParameterInfo[] ps = m.GetParameters();

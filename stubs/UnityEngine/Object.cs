@@ -35,7 +35,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object o, float t)
 		{
-			if (!IsNull(o)) Host.destroyQueue.Add(new KeyValuePair<Object, float>(o, Time.time + t));
+			if (!IsNull(o)) Host.destroyQueue.Add(new KeyValuePair<Object, double>(o, Time.time + t));
 		}
 
 		public static Object Instantiate(Object original) { return Host.Clone(original); }

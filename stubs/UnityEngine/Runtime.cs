@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static float time, realTime;
+		internal static double time, realTime;
 		static float scale = 1f;
 
 		public static float deltaTime { get; internal set; }
@@ -122,7 +122,7 @@ namespace UnityEngine
 		internal Stack<System.Collections.IEnumerator> stack = new Stack<System.Collections.IEnumerator>();
 		internal bool done;
 		internal int kind, mark;
-		internal float until;
+		internal double until;
 		internal Coroutine waitingFor;
 	}
 
