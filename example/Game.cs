@@ -2,47 +2,22 @@
 // scenes are (blank placeholders for art and sound), and the level definitions the spawn manager
 // loads from Resources. The example program and the tests build everything through here.
 using System;
-using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public static class Game
 {
 	static readonly Vector3 Shown = Vector3.zero, Hidden = new Vector3(0, 2000, 0);
 
-	/// <summary>Resets the engine and the game's static state, then registers scenes and levels.</summary>
+	/// <summary>Resets the engine, then registers scenes and levels.</summary>
 	public static void Start()
 	{
 		Host.Reset();
-		ResetStatics();
 		Host.Scene(Constants.SceneName.Menu, BuildMenu);
 		Host.Scene(Constants.SceneName.Loading, () => Add<SwitchScreenScript>(Obj("Loading")));
 		Host.Scene(Constants.SceneName.Gameplay, BuildGameplay);
 		for (int level = 1; level <= Constants.LEVELS_IN_BUILD; level++)
 			Host.Resource("LevelDetails_EscapePlan/Lvl" + level, LevelDefinition("Lvl" + level, level, true));
 		Host.Resource("LevelDetails/SurvivalLevel", LevelDefinition("SurvivalLevel", 1, false));
-	}
-
-	static Dictionary<FieldInfo, object> initialStatics;
-
-	/// <summary>Static fields go back to their values at the first start, as in a fresh run of the game.</summary>
-	static void ResetStatics()
-	{
-		if (initialStatics == null)
-		{
-			initialStatics = new Dictionary<FieldInfo, object>();
-			List<Type> types = new List<Type>(typeof(Constants).Assembly.GetTypes());
-			types.Add(typeof(SingeltonBase<GAManager>));
-			foreach (Type type in types)
-			{
-				if (type.ContainsGenericParameters) continue;
-				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
-				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = f.GetValue(null);
-			}
-		}
-		foreach (KeyValuePair<FieldInfo, object> f in initialStatics) f.Key.SetValue(null, f.Value);
 	}
 
 	// ---- building blocks ----

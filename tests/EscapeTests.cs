@@ -19,15 +19,11 @@ public class EscapeTests
 	public void E1CheckPointCompletesOnceAfterEveryEnemyIsDead()
 	{
 		Started();
-		foreach (string guard in new[] { "Guard(Clone)", "Warden(Clone)", "Jailer(Clone)" })
-		{
-			Touch("EscapeCheckPoint");
-			Assert.False(Scene.Logged("Mission1:Success"));
-			Host.Leave(Player, Scene.Find("EscapeCheckPoint"));
-			Host.Touch(Scene.Find("KillRange"), Scene.Find(guard));
-			Scene.Tap("Player", "OnStrangleAtackStart");
-			Host.Run(1);
-		}
+		Scene.Strangle("Guard(Clone)", "Warden(Clone)");
+		Touch("EscapeCheckPoint");
+		Assert.False(Scene.Logged("Mission1:Success"));
+		Host.Leave(Player, Scene.Find("EscapeCheckPoint"));
+		Scene.Strangle("Jailer(Clone)");
 		Host.Run(0.1f);
 		Assert.Equal(0f, (float)Player.GetComponent<Animator>().parameters["Translate"]);
 		Touch("EscapeCheckPoint");

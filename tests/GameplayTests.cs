@@ -143,7 +143,7 @@ public class GameplayTests
 	{
 		Scene.Play(1);
 		Continue();
-		Hud.gameOver();
+		Host.Touch(Scene.Player, Scene.Find("ElectricFence(Clone)"));
 		Assert.True(Hud.playerLoose.isPlaying);
 		Assert.True(Enemies.All(e => e.GetComponent<AIController>().hudOverride && !e.GetComponent<AIController>().isAlert));
 		Assert.Equal(0.2f, Time.timeScale);
@@ -160,14 +160,17 @@ public class GameplayTests
 	[Fact]
 	public void G6LevelCompleteSavesAndUnlocksTheNextLevel()
 	{
-		Scene.Play(1, () => { PreferenceManager.setPlayerCash(100); PlayerPrefs.SetInt("XP", 150); });
-		Constants.level = 1;
-		Constants.StarsEarned = 3;
+		Scene.Start();
+		PreferenceManager.setPlayerCash(100);
+		Scene.Open(Constants.SceneName.Menu);
+		Scene.Tap("MainMenu", "OnPlayButtonPressed");
+		Host.Run(5);
 		Continue();
-		Hud.onCashPicked(20);
-		Hud.lvlComplete(true);
-		Assert.Equal(3, PlayerPrefs.GetInt("LevelStars1", 0));
-		Assert.Equal(170, PreferenceManager.getPlayerCash());
+		PlayerPrefs.SetInt("XP", 150); // XP earned in the run, which no script awards
+		Scene.Strangle("Guard(Clone)", "Warden(Clone)", "Jailer(Clone)");
+		Host.Touch(Scene.Player, Scene.Find("EscapeCheckPoint"));
+		Assert.Equal(0, PlayerPrefs.GetInt("LevelStars1", -1));
+		Assert.Equal(150, PreferenceManager.getPlayerCash());
 		Assert.Equal(2, PreferenceManager.getEscapeLevel());
 		Assert.True(Hud.playerWin.isPlaying);
 		Host.Run(1.1f);

@@ -9,7 +9,7 @@ public class MenuTests
 
 	static void OpenMenu(Action saved = null)
 	{
-		Game.Start();
+		Scene.Start();
 		if (saved != null) saved();
 		Scene.Open(Constants.SceneName.Menu);
 	}

@@ -324,7 +324,7 @@ public class OtherTests
 	[Fact]
 	public void O8AdsLoadAVideoEveryThirdTimeAndNothingOnceRemoved()
 	{
-		Game.Start();
+		Scene.Start();
 		AdManager.LoadMopub();
 		Assert.Equal(MoPubManager.INTERSTITIAL_STATES.AD_LOADING, MoPubManager.INTERSTITIAL_AD_STATE);
 		AdManager.LoadMopub();
@@ -335,7 +335,7 @@ public class OtherTests
 		Assert.True(Scene.Logged("ADManager.ShowMopubVideo"));
 		AdManager.ShowAdmobInterstitial();
 		Assert.True(Scene.Logged("AdMob: interstitial ADMOB_INTERSTITIAL_AD_UNIT_ID requested; no fill"));
-		Game.Start();
+		Scene.Start();
 		PreferenceManager.AdsRemoved = true;
 		AdManager.LoadMopub();
 		AdManager.ShowAdmobInterstitial();

@@ -14,7 +14,7 @@ public class RulesTests
 	[Fact]
 	public void KillPointsAndCashWeighEachEnemyType()
 	{
-		Game.Start();
+		Scene.Start();
 		Constants.kill_count_soldier = 3;
 		Constants.kill_count_copter = 1;
 		Assert.Equal(13, Constants.getLevelKP());
@@ -34,7 +34,7 @@ public class RulesTests
 	[Fact]
 	public void GameModeLabelFallsThroughToSurvival()
 	{
-		Game.Start();
+		Scene.Start();
 		Assert.Equal("Escape:", Constants.Return_Game_Mode());
 		Constants.SelectedGameMode = Constants.GAME_MODE.RIOT;
 		Assert.Equal("Riot:", Constants.Return_Game_Mode());
@@ -52,7 +52,7 @@ public class RulesTests
 	[Fact]
 	public void WeaponInfoIsFoundByIdInTheCache()
 	{
-		Game.Start();
+		Scene.Start();
 		Assert.Null(Constants.GetWeaponInfo(2));
 		Constants.CachedServerData_Weapons = new System.Collections.Generic.List<WeaponInfo> { new WeaponInfo { id = 1 }, new WeaponInfo { id = 2 } };
 		Assert.Equal(2, Constants.GetWeaponInfo(2).id);

@@ -1,5 +1,9 @@
 // Test helpers: start the game fresh, load a scene through the example's code, act and read back.
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -7,10 +11,32 @@ using Xunit;
 
 public static class Scene
 {
+	/// <summary>The game started as in a fresh run: static fields back to their values at the first start.</summary>
+	public static void Start()
+	{
+		if (initialStatics == null)
+		{
+			initialStatics = new Dictionary<FieldInfo, object>();
+			List<Type> types = new List<Type>(typeof(Constants).Assembly.GetTypes());
+			types.Add(typeof(SingeltonBase<GAManager>));
+			foreach (Type type in types)
+			{
+				if (type.ContainsGenericParameters) continue;
+				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = f.GetValue(null);
+			}
+		}
+		foreach (KeyValuePair<FieldInfo, object> f in initialStatics) f.Key.SetValue(null, f.Value);
+		Game.Start();
+	}
+
+	static Dictionary<FieldInfo, object> initialStatics;
+
 	/// <summary>A fresh engine and game, with this scene loaded and its first frame run.</summary>
 	public static void Load(string scene)
 	{
-		Game.Start();
+		Start();
 		Open(scene);
 	}
 
@@ -23,7 +49,7 @@ public static class Scene
 	/// <summary>A small scene a test builds, loaded as the engine loads scenes.</summary>
 	public static void Small(System.Action build)
 	{
-		Game.Start();
+		Start();
 		Host.Scene("Small", build);
 		Open("Small");
 	}
@@ -39,7 +65,7 @@ public static class Scene
 	/// <summary>"School escape" loaded directly for a level, as the loading scene would, with the level built.</summary>
 	public static void Play(int level = 1, System.Action saved = null)
 	{
-		Game.Start();
+		Start();
 		PreferenceManager.setItemEquipped(1);
 		Constants.Selected_Level = level;
 		if (saved != null) saved();
@@ -53,6 +79,17 @@ public static class Scene
 		Play(1);
 		Tap("Hud", "onMissionContinuePressed");
 		Host.Run(0.1f);
+	}
+
+	/// <summary>The player strangles each named enemy in kill range, as the player would one by one.</summary>
+	public static void Strangle(params string[] enemies)
+	{
+		foreach (string enemy in enemies)
+		{
+			Host.Touch(Find("KillRange"), Find(enemy));
+			Tap("Player", "OnStrangleAtackStart");
+			Host.Run(1);
+		}
 	}
 
 	public static HudScript Hud { get { return Get<HudScript>("Hud"); } }

@@ -113,8 +113,7 @@ namespace UnityEngine
 			EachLive("Update");
 			foreach (Pending p in invokes.ToArray())
 				if (p.due <= Time.time + 1e-6f && invokes.Remove(p)) Message(p.owner, p.method, null);
-			Resume(c => (c.kind == 0 && frame > c.mark) || (c.kind == 1 && frame > c.mark && Time.time >= c.until - 1e-5f)
-				|| (c.kind == 4 && (c.waitingFor == null || c.waitingFor.done)));
+			Resume(c => (c.kind == 0 && frame > c.mark) || (c.kind == 1 && frame > c.mark && Time.time >= c.until - 1e-5f));
 			foreach (GameObject go in LiveObjects().ToArray())
 				foreach (Component c in go.components.ToArray())
 					if (!c.destroyed) c.Tick();
@@ -360,7 +359,6 @@ namespace UnityEngine
 		static object Convert(object value, Type type)
 		{
 			if (value == null || type.IsInstanceOfType(value)) return value;
-			if (type.IsEnum) return Enum.Parse(type, value.ToString());
 			return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
@@ -375,7 +373,6 @@ namespace UnityEngine
 		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string name)
 		{
 			Coroutine c = new Coroutine { owner = owner, name = name, root = routine };
-			c.stack.Push(routine);
 			Step(c);
 			if (!c.done) routines.Add(c);
 			return c;
@@ -396,25 +393,17 @@ namespace UnityEngine
 
 		static void Step(Coroutine c)
 		{
-			while (true)
-			{
-				if (c.stack.Count == 0) { c.done = true; return; }
-				IEnumerator top = c.stack.Peek();
-				bool moved;
-				try { moved = top.MoveNext(); }
-				catch (Exception e) { LogException(e); c.done = true; return; }
-				if (c.done) return;
-				if (!moved) { c.stack.Pop(); continue; }
-				object y = top.Current;
-				c.mark = frame;
-				if (y is IEnumerator) { c.stack.Push((IEnumerator)y); continue; }
-				if (y is Coroutine) { c.kind = 4; c.waitingFor = (Coroutine)y; }
-				else if (y is WaitForSeconds) { c.kind = 1; c.until = Time.time + ((WaitForSeconds)y).seconds; }
-				else if (y is WaitForFixedUpdate) { c.kind = 2; c.mark = fixedCount; }
-				else if (y is WaitForEndOfFrame) { c.kind = 3; c.mark = inEndOfFrame ? frame + 1 : frame; }
-				else c.kind = 0;
-				return;
-			}
+			bool moved;
+			try { moved = c.root.MoveNext(); }
+			catch (Exception e) { LogException(e); c.done = true; return; }
+			if (c.done) return;
+			if (!moved) { c.done = true; return; }
+			object y = c.root.Current;
+			c.mark = frame;
+			if (y is WaitForSeconds) { c.kind = 1; c.until = Time.time + ((WaitForSeconds)y).seconds; }
+			else if (y is WaitForFixedUpdate) { c.kind = 2; c.mark = fixedCount; }
+			else if (y is WaitForEndOfFrame) { c.kind = 3; c.mark = inEndOfFrame ? frame + 1 : frame; }
+			else c.kind = 0;
 		}
 
 		// ---- Instantiate ----

@@ -74,8 +74,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		readonly Transform transformComponent;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, false) { }
 
 		internal GameObject(string name, bool asset)

@@ -119,11 +119,9 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal string name;
 		internal System.Collections.IEnumerator root;
-		internal Stack<System.Collections.IEnumerator> stack = new Stack<System.Collections.IEnumerator>();
 		internal bool done;
 		internal int kind, mark;
 		internal double until;
-		internal Coroutine waitingFor;
 	}
 
 	public sealed class WaitForSeconds : YieldInstruction
