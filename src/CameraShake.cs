@@ -30,7 +30,7 @@ public class CameraShake : MonoBehaviour {
 		// half a second.
 		if (shake > 0) {
             Vector2 rnd = Random.insideUnitCircle;
-            camTransform.localPosition = originalPos + new Vector3(rnd.x, rnd.y, originalPos.z) * shakeAmount;
+            camTransform.localPosition = originalPos + new Vector3(rnd.x, rnd.y, 0f) * shakeAmount;
 			shake -= Time.deltaTime * decreaseFactor;
 		} else {
 			shake = 0.0f;

@@ -71,11 +71,11 @@ public class Canon : MonoBehaviour {
 		BulletTransform = posTransform;
 
 		if (isFiredByPlayer) {
-			StartCoroutine("Fire", startDelay);
+			Invoke("Fire", startDelay);
 		}
 		else {
-			// CPU cannons repeat every rateOfFire seconds until stopCPUFire. The default 0.25
-			// gives 4 shots per second.
+			// CPU cannons start after startDelay and repeat every rateOfFire seconds until
+			// stopCPUFire. The default 0.25 gives 4 shots per second.
 			StartCoroutine("continuousFire", startDelay);
 		}
 	}
@@ -108,8 +108,9 @@ public class Canon : MonoBehaviour {
 		}
 	}
 
-	IEnumerator continuousFire()
+	IEnumerator continuousFire(float delay)
 	{
+		yield return new WaitForSeconds(delay);
 		while(true)
 		{
 			Fire();
@@ -128,7 +129,7 @@ public class Canon : MonoBehaviour {
 	{
 		GameObject target;
 		// A player follow shot is skipped when no enemy-tagged object exists. CPU shots target the
-		// Player tag.
+		// Player tag and are skipped likewise.
 		if (isFiredByPlayer) {
 			target = GameObject.FindGameObjectWithTag ("enemy");
 			if(target == null)
@@ -136,7 +137,11 @@ public class Canon : MonoBehaviour {
 				return;
 			}
 		} else {
-			target = GameObject.FindGameObjectWithTag ("Player").gameObject;
+			target = GameObject.FindGameObjectWithTag ("Player");
+			if(target == null)
+			{
+				return;
+			}
 		}
 		
 		Bullet bullet = getBullet ();

@@ -167,8 +167,8 @@ public class Constants
 	public static void reset()
 	{
 		isGameOver = false;
-		// The chained assignment sets all four counters to zero in one statement.
-		kill_count_soldier = (kill_count_rocket = (kill_count_copter = (kill_count_copCar = 0)));
+		// The chained assignment sets all five counters to zero in one statement.
+		kill_count_soldier = (kill_count_rocket = (kill_count_copter = (kill_count_copCar = (kill_count_tank = 0))));
 		LMC.g_enemiesEscaped = 0;
 		LMC.totalEnemyUnitsInScene = 0;
 		LMC.gameplayOver = false;
@@ -271,7 +271,7 @@ public class Constants
 				from += speed * Time.deltaTime;
 				// The yield comes before the write, so the text shows each step one frame late.
 				yield return null;
-				txt.text = "" + from;
+				txt.text = "" + ((int)from);
 			}
 		}
 		else

@@ -160,6 +160,7 @@ public class Controller3DExample : MonoBehaviour {
         Vector3 cen = _characterController.center;
         cen = playerAnim.transform.InverseTransformPoint(characterControllerCenterSource.transform.position);
         cen.y = 1;
+        _characterController.center = cen;
 
 
         // Translating by -y brings the character back to y = 0 when it falls below it.

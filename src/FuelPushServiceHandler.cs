@@ -62,8 +62,10 @@ public class FuelPushServiceHandler : MonoBehaviour {
 		{
 			using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				AndroidJavaClass fuelPushManager = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
-				fuelPushManager.CallStatic("appExit",timeToNotify,172800,-100,-100,-100,-100);
+				using (AndroidJavaClass fuelPushManager = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
+				{
+					fuelPushManager.CallStatic("appExit",timeToNotify,172800,-100,-100,-100,-100);
+				}
 			}
 		}
 		
@@ -74,8 +76,10 @@ public class FuelPushServiceHandler : MonoBehaviour {
 		{
 			using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				AndroidJavaClass fuelPushManager = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");		
-				fuelPushManager.CallStatic("StopService");
+				using (AndroidJavaClass fuelPushManager = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
+				{
+					fuelPushManager.CallStatic("StopService");
+				}
 			}
 		}
 	}

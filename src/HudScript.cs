@@ -205,20 +205,20 @@ public class HudScript : MonoBehaviour
 		// No healing at zero health, which counts as dead, or at full health.
 		if (component.health != 0f && component.health < component.TotalHealth)
 		{
-			component.health += (float)val;
+			component.health = Math.Min(component.health + (float)val, component.TotalHealth);
 		}
 		this.updateHealthBar(component.health / component.TotalHealth);
 	}
 
 	/// <summary>
 	/// The rate is based on the whole seconds left plus the bonus. With 30 seconds left and val =
-	/// 10, the rate becomes 1/40, so the remaining bar drains over 40 seconds and roughly matches
-	/// the clock.
+	/// 10, the rate becomes the bar left over 40, so the remaining bar drains over 40 seconds and
+	/// roughly matches the clock.
 	/// </summary>
 	public void onTimePicked(int val)
 	{
 		this.TimeToComplete_Timer += val;
-		this.rate = 1f / ((float)this.TimeToComplete_Timer * 1f);
+		this.rate = this.i_timerBar / ((float)this.TimeToComplete_Timer * 1f);
 	}
 
 	public void onPlayerHit(float health, float MaxHealth)
@@ -424,9 +424,11 @@ public class HudScript : MonoBehaviour
 	/// <summary>
 	/// The game-over screen comes from showGameoverAfterDelay, started either when the ad closes or
 	/// at once if no ad is loaded. The player's controls are switched off half a second later.
+	/// The countdown stops, so it cannot end the run again; a revive restarts it.
 	/// </summary>
 	public void gameOver()
 	{
+		base.StopCoroutine("startTimer");
 		Methods.resumeGame();
 		this.playerLoose.Play();
 		base.Invoke("ResumeBgMusic", 5f);
@@ -733,6 +735,7 @@ public class HudScript : MonoBehaviour
 	private void RateUsYES()
 	{
 		PreferenceManager.HasRatedUs = true;
+		this.RateUs.MoveToPostion(1, false, 0f);
 		Application.OpenURL(string.Empty);
 	}
 
@@ -784,6 +787,7 @@ public class HudScript : MonoBehaviour
 		// counted down once; this assignment must come after the restart, and the next tick shows
 		// 05:00.
 		this.TimeToComplete_Timer = 300;
+		this.rate = 1f / ((float)this.TimeToComplete_Timer * 1f);
 		// The next interstitial is requested 10 seconds later, after the revive ad.
 		base.Invoke("loadAd", 10f);
 	}

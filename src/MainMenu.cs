@@ -494,6 +494,7 @@ public class MainMenu : MonoBehaviour
     void RateUsYES()
     {
         PreferenceManager.HasRatedUs = true;
+        RateUs.MoveToPostion(1);
         SetIgnoreInput(false);
         Application.OpenURL("market://details?id=com.example.escapehighschool");
     }

@@ -92,7 +92,8 @@ public class StickManEscape : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unparenting on exit stops the player from being carried by a tile it has left.
+	/// Parenting back to the player position on exit stops the player from being carried by a tile
+	/// it has left.
 	/// </summary>
 	void OnTriggerExit(Collider collision) {
 		if(collision.gameObject.tag == Constants.Door)
@@ -102,7 +103,7 @@ public class StickManEscape : MonoBehaviour {
 		if(collision.gameObject.tag.Equals("Tile"))
 		{
 			Constants.StandingOnTiles =false;
-			transform.parent = null;
+			transform.parent = GameObject.FindGameObjectWithTag(Constants.TAG_PLAYER_POSITION).transform;
 		}
 	}
 	/// <summary>

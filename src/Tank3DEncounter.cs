@@ -13,12 +13,12 @@ public class Tank3DEncounter : MonoBehaviour {
 	
 	}
     /// <summary>
-    /// Sends this Id to listeners when a collider tagged PlayerTank enters. With no subscribers
-    /// nothing is sent.
+    /// Sends this Id to listeners when a collider tagged PlayerTank first enters. With no
+    /// subscribers nothing is sent.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag("PlayerTank"))
+        if (enabled && other.CompareTag("PlayerTank"))
         {
             if (OnTankEncounter != null)
                 OnTankEncounter(Id);

@@ -9,7 +9,7 @@ public class Tank3DTutorialPointerAnimation : MonoBehaviour {
         // If both flags are set, only scaling runs. Each leg takes 0.5 s, ping-ponging forever.
         if (IsScaleAnimation)
         {
-            LeanTween.scale(gameObject, Vector2.one * ScaleFactor, 0.5f).setLoopPingPong();
+            LeanTween.scale(gameObject, Vector3.one * ScaleFactor, 0.5f).setLoopPingPong();
         }
         else if (IsTranslationAnimation)
         {

@@ -49,10 +49,11 @@ public class WeaponCollisionCheck : MonoBehaviour {
 	{
 		Collider[] cols = GetComponents<Collider>();
 		foreach (Collider col in cols) {
-			
-			// Pairs are applied again after enabling, because disabling dropped them.
+			col.enabled = true;
+			// Pairs are applied again after enabling, because disabling dropped them. Before
+			// Start has read the owner's colliders there are none to pair.
+			if (SelfColliders != null)
 			foreach (Collider selfCol in SelfColliders) {
-				col.enabled = true;
 				if (selfCol.enabled)
 					Physics.IgnoreCollision (col, selfCol);
 			}

@@ -73,6 +73,8 @@ public class EscapeTests
 		Assert.NotNull(Scene.Find("KnifeButton"));
 		Touch("Bat(Clone)");
 		Assert.Same(Scene.Get<WeaponCollisionCheck>("Weapon2"), Player.GetComponent<AttackAnimationEventReciever>().weapon);
+		Scene.Tap("Player", "OnWeaponAttackStart");
+		Assert.True(Scene.Get<WeaponCollisionCheck>("Weapon2").canHit);
 		Assert.Null(Scene.Find("KnifeButton") ?? Scene.Find("AttackButton"));
 		Assert.NotNull(Scene.Find("BatButton"));
 		Touch("Gun");
@@ -157,6 +159,9 @@ public class EscapeTests
 	public void E6SearchLightJailsThePlayerAfterTheChase()
 	{
 		Started();
+		Touch("Tile");
+		Host.Run(0.1f);
+		Host.Leave(Player, Scene.Find("Tile"));
 		Touch("SearchLight(Clone)");
 		Assert.False(Scene.Find("SearchLight(Clone)").GetComponent<Collider>().enabled);
 		Assert.False(Scene.Get<CNJoystick>("Joystick").enabled);
@@ -204,7 +209,7 @@ public class EscapeTests
 		Scene.Find("Tile").transform.position += new Vector3(1, 0, 0);
 		Assert.Equal(1f, Player.transform.position.x, 3);
 		Host.Leave(Player, Scene.Find("Tile"));
-		Assert.Null(Player.transform.parent);
+		Assert.Same(Scene.Find("PlayerPosition").transform, Player.transform.parent);
 		Assert.False(Constants.StandingOnTiles);
 	}
 }

@@ -155,6 +155,8 @@ public class GameplayTests
 		Assert.False(Scene.Get<Controller3DExample>("Player").enabled);
 		Host.Run(3);
 		Assert.Equal(1f, Time.timeScale);
+		Host.Run(180);
+		Assert.Single(Host.Logs, l => l.Contains("design Mission1:Fail"));
 	}
 
 	[Fact]

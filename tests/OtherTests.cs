@@ -41,6 +41,9 @@ public class OtherTests
 	{
 		Canon canon = CanonScene(true, Constants.Bullet_Pattern.STRAIGHT);
 		canon.setFire(canon.transform);
+		Host.Run(0.9f);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Bullet>());
+		Host.Run(0.1f);
 		Bullet bullet = UnityEngine.Object.FindObjectOfType<Bullet>();
 		Assert.Equal(5f, canon.mBulletDamage);
 		Host.Run(0.5f);
@@ -49,6 +52,7 @@ public class OtherTests
 		Assert.Equal(95f, Scene.Get<HealthController>("Target").health);
 		Assert.False(bullet.gameObject.activeSelf);
 		canon.setFire(canon.transform);
+		Host.Run(1);
 		Assert.Same(bullet, UnityEngine.Object.FindObjectOfType<Bullet>());
 	}
 
@@ -58,7 +62,9 @@ public class OtherTests
 		Canon canon = CanonScene(false, Constants.Bullet_Pattern.FOLLOW);
 		Scene.Find("Target").transform.position = new Vector3(10, 0, 0);
 		canon.setFire(canon.transform);
-		Host.Run(0.6f);
+		Host.Run(0.9f);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Bullet>());
+		Host.Run(0.7f);
 		canon.stopCPUFire();
 		Host.Run(1);
 		Bullet[] bullets = Host.LiveObjects().Select(g => g.GetComponent<Bullet>()).Where(b => b != null).ToArray();
@@ -74,6 +80,7 @@ public class OtherTests
 		Canon canon = CanonScene(true, Constants.Bullet_Pattern.FOLLOW);
 		Scene.Find("Target").tag = "Untagged";
 		canon.setFire(canon.transform);
+		Host.Run(1);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<Bullet>());
 	}
 
@@ -118,10 +125,14 @@ public class OtherTests
 		Host.Run(3);
 		Assert.True(Vector3.Distance(new Vector3(-3, 5, 2), follow.transform.position) < 0.1f);
 		CameraShake shake = Scene.Get<CameraShake>("CameraShake");
+		shake.gameObject.SetActive(false);
+		shake.transform.localPosition = new Vector3(0, 0, -2);
+		shake.gameObject.SetActive(true);
 		Vector3 rest = shake.transform.localPosition;
 		shake.shake = 0.5f;
 		Host.Run(0.1f);
 		Assert.NotEqual(rest, shake.transform.localPosition);
+		Assert.Equal(-2f, shake.transform.localPosition.z);
 		Host.Run(0.5f);
 		Assert.Equal(rest, shake.transform.localPosition);
 	}
@@ -285,6 +296,8 @@ public class OtherTests
 		Assert.Equal(1, right);
 		int encounters = 0;
 		Tank3DEncounter.OnTankEncounter = id => encounters += id;
+		Host.Touch(Scene.Find("Tank"), Scene.Find("Encounter"));
+		Host.Leave(Scene.Find("Tank"), Scene.Find("Encounter"));
 		Host.Touch(Scene.Find("Tank"), Scene.Find("Encounter"));
 		Assert.Equal(7, encounters);
 	}

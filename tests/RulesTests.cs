@@ -19,6 +19,7 @@ public class RulesTests
 		Constants.kill_count_copter = 1;
 		Assert.Equal(13, Constants.getLevelKP());
 		Assert.Equal(155, Constants.getLevelCash());
+		Constants.kill_count_tank = 1;
 		Constants.reset();
 		Assert.Equal(0, Constants.getLevelKP());
 		Assert.False(Constants.isGameOver);
