@@ -130,8 +130,8 @@ public class HudScript : MonoBehaviour
 	private void Awake()
 	{
 		// Gives the ad components the current level on request.
-		base.GetComponent<TapdaqCaller>().CurrentLevel += new TapdaqCaller.GetCurrentLevel(this.getCurrentLevel);
-		base.GetComponent<ShowTapdaq>().CurrentLevel += new ShowTapdaq.GetCurrentLevel(this.getCurrentLevel);
+		base.GetComponent<TapdaqCaller>().CurrentLevel += this.getCurrentLevel;
+		base.GetComponent<ShowTapdaq>().CurrentLevel += this.getCurrentLevel;
 	}
 
 	public int getCurrentLevel()
@@ -164,7 +164,7 @@ public class HudScript : MonoBehaviour
 		}
 		// Subscribes to a static event; OnDisable unsubscribes so the event never calls back into
 		// a disabled HUD.
-		PlayerScript.OnGameOver += new Action(this.gameOver);
+		PlayerScript.OnGameOver += this.gameOver;
 		AdManager.LoadMopub();
 		Constants.cashcollected = 0;
 		Constants.lastSurvKilled = 0;
@@ -173,16 +173,15 @@ public class HudScript : MonoBehaviour
 
 	private void UnlockLevel4doors()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Level4Door");
-		foreach (GameObject gameObject in array)
+		foreach (GameObject door in GameObject.FindGameObjectsWithTag("Level4Door"))
 		{
-			gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+			door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 		}
 	}
 
 	private void OnDisable()
 	{
-		PlayerScript.OnGameOver -= new Action(this.gameOver);
+		PlayerScript.OnGameOver -= this.gameOver;
 	}
 
 	private void Start()
@@ -205,7 +204,7 @@ public class HudScript : MonoBehaviour
 		// No healing at zero health, which counts as dead, or at full health.
 		if (component.health != 0f && component.health < component.TotalHealth)
 		{
-			component.health = Math.Min(component.health + (float)val, component.TotalHealth);
+			component.health = Math.Min(component.health + val, component.TotalHealth);
 		}
 		this.updateHealthBar(component.health / component.TotalHealth);
 	}
@@ -218,7 +217,7 @@ public class HudScript : MonoBehaviour
 	public void onTimePicked(int val)
 	{
 		this.TimeToComplete_Timer += val;
-		this.rate = this.i_timerBar / ((float)this.TimeToComplete_Timer * 1f);
+		this.rate = this.i_timerBar / this.TimeToComplete_Timer;
 	}
 
 	public void onPlayerHit(float health, float MaxHealth)
@@ -260,7 +259,6 @@ public class HudScript : MonoBehaviour
 		{
 			this.gameOver();
 		}
-		yield break;
 	}
 
 	/// <summary>
@@ -269,7 +267,7 @@ public class HudScript : MonoBehaviour
 	/// </summary>
 	private IEnumerator TimerProgress()
 	{
-		this.rate = 1f / ((float)this.timeToComplete * 1f);
+		this.rate = 1f / this.timeToComplete;
 		this.i_timerBar = 1f;
 		while (this.i_timerBar > 0f)
 		{
@@ -277,7 +275,6 @@ public class HudScript : MonoBehaviour
 			this.TimerSprite.ClipRect = new Rect(0f, 0f, this.i_timerBar, 1f);
 			yield return 0;
 		}
-		yield break;
 	}
 
 	public void updateHUD()
@@ -353,7 +350,6 @@ public class HudScript : MonoBehaviour
 			SwitchScreenScript.Target = "Menu";
 			Application.LoadLevel("LoadingScene");
 		}
-		yield break;
 	}
 
 	public void onNextPressed()
@@ -397,7 +393,6 @@ public class HudScript : MonoBehaviour
 			SwitchScreenScript.Target = "Menu";
 			Application.LoadLevel("LoadingScene");
 		}
-		yield break;
 	}
 
 	private void showAd()
@@ -416,7 +411,7 @@ public class HudScript : MonoBehaviour
 	public void updateHealthBar(float hp)
 	{
 		this.healthBar.Value = 1f - hp;
-		if ((double)hp < 0.5)
+		if (hp < 0.5f)
 		{
 		}
 	}
@@ -432,7 +427,7 @@ public class HudScript : MonoBehaviour
 		Methods.resumeGame();
 		this.playerLoose.Play();
 		base.Invoke("ResumeBgMusic", 5f);
-		base.GetComponent<ShowTapdaq>().onAdClose += new TapdaqAd.OnAdClose(this.showGameoverAfterDelay2);
+		base.GetComponent<ShowTapdaq>().onAdClose += this.showGameoverAfterDelay2;
 		base.GetComponent<ShowTapdaq>().ShowTapDaqAd();
 		if (!base.GetComponent<ShowTapdaq>().tapdaqManager.PH2_Ad.isloaded)
 		{
@@ -452,10 +447,8 @@ public class HudScript : MonoBehaviour
 	private IEnumerator showGameoverAfterDelay()
 	{
 		GameObject[] Enemies = GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY);
-		GameObject[] array = Enemies;
-		for (int i = 0; i < array.Length; i++)
+		foreach (GameObject Enemy in Enemies)
 		{
-			GameObject Enemy = array[i];
 			Enemy.GetComponent<AIController>().hudOverride = true;
 			Enemy.GetComponent<AIController>().isAlert = false;
 			Enemy.GetComponent<AIController>().OnAttackEnd();
@@ -470,7 +463,7 @@ public class HudScript : MonoBehaviour
 			// tween's onComplete sets the scale back to 1.
 			Time.timeScale = 0.2f;
 			this.cameraEffect2.SetActive(true);
-			LeanTween.rotateY(this.cameraEffect2, -500f, 1f).onComplete += new Action(this.resetTimeScale);
+			LeanTween.rotateY(this.cameraEffect2, -500f, 1f).onComplete += this.resetTimeScale;
 			yield return new WaitForSeconds(0.1f);
 		}
 		else
@@ -481,7 +474,6 @@ public class HudScript : MonoBehaviour
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("SplashStart:MainMenuScreen:PlayButtonMainMenu:LevelScreen:Mission" + Constants.Selected_Level + ":Fail");
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission" + Constants.Selected_Level + ":Fail");
 		SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, "Castle", "MissionFail", "Mission" + Constants.Selected_Level, 0);
-		yield break;
 	}
 
 	private void onRetryPressed()
@@ -528,7 +520,6 @@ public class HudScript : MonoBehaviour
 			SwitchScreenScript.Target = "Menu";
 			Application.LoadLevel("LoadingScene");
 		}
-		yield break;
 	}
 
 	public void setMissionDetailText(string txt)
@@ -567,10 +558,9 @@ public class HudScript : MonoBehaviour
 
 	public void DisableAllEnemies()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("EnemyTank");
-		foreach (GameObject gameObject in array)
+		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("EnemyTank"))
 		{
-			gameObject.SetActive(false);
+			enemy.SetActive(false);
 		}
 	}
 
@@ -584,10 +574,9 @@ public class HudScript : MonoBehaviour
 		// Cash bonuses still in the scene are counted as collected, and then the run's total is
 		// added to the saved cash.
 		int playerCash = PreferenceManager.getPlayerCash();
-		GameObject[] array = GameObject.FindGameObjectsWithTag("CashBonus");
-		foreach (GameObject gameObject in array)
+		foreach (GameObject bonus in GameObject.FindGameObjectsWithTag("CashBonus"))
 		{
-			this.collectedCash += gameObject.GetComponent<Bonus>().value;
+			this.collectedCash += bonus.GetComponent<Bonus>().value;
 		}
 		PreferenceManager.setPlayerCash(playerCash + this.collectedCash);
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("SplashStart:MainMenuScreen:PlayButtonMainMenu:LevelScreen:Mission" + Constants.Selected_Level + ":Success");
@@ -609,7 +598,7 @@ public class HudScript : MonoBehaviour
 		this.Is_Escapelevel = isescapelevel;
 		// The result screen is started either by the ad closing or directly below when no ad is
 		// loaded. Is_Escapelevel keeps the argument for the close callback.
-		base.GetComponent<ShowTapdaq>().onAdClose += new TapdaqAd.OnAdClose(this.ShowLevelCompleteFailScreen);
+		base.GetComponent<ShowTapdaq>().onAdClose += this.ShowLevelCompleteFailScreen;
 		base.GetComponent<ShowTapdaq>().ShowTapDaqAd();
 		Debug.LogError("lvlComplete" + Constants.Selected_Level);
 		if (!base.GetComponent<ShowTapdaq>().tapdaqManager.PH2_Ad.isloaded)
@@ -648,7 +637,6 @@ public class HudScript : MonoBehaviour
 			}
 			this.levelFailComplete.gameObject.SetActive(true);
 		}
-		yield break;
 	}
 
 	private void resetTimeScale()
@@ -658,7 +646,7 @@ public class HudScript : MonoBehaviour
 
 	private void SlowZoom()
 	{
-		LeanTween.rotateX(this.cameraEffect, 11.26f, 0.5f).onComplete += new Action(this.RotateCameraInvoker);
+		LeanTween.rotateX(this.cameraEffect, 11.26f, 0.5f).onComplete += this.RotateCameraInvoker;
 	}
 
 	private void RotateCameraInvoker()
@@ -673,13 +661,7 @@ public class HudScript : MonoBehaviour
 	private IEnumerator rotateCamera()
 	{
 		Time.timeScale = 0.2f;
-		iTween.RotateBy(this.cameraEffect, iTween.Hash(new object[]
-		{
-			"y",
-			0.6f,
-			"time",
-			3f
-		}));
+		iTween.RotateBy(this.cameraEffect, iTween.Hash("y", 0.6f, "time", 3f));
 		yield return new WaitForSeconds(0.1f);
 		// Constants.level of 0 is treated as unset and never shows the level-up screen; otherwise
 		// the screen appears once and the stored level is brought up to date.
@@ -690,7 +672,6 @@ public class HudScript : MonoBehaviour
 		}
 		yield return new WaitForSeconds(1f);
 		this.levelFailComplete.gameObject.SetActive(true);
-		yield break;
 	}
 
 	public void onBackPause()
@@ -725,10 +706,10 @@ public class HudScript : MonoBehaviour
 
 	public void ResumeBgMusic()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("BackGroundMusic");
-		if ((bool)gameObject)
+		GameObject music = GameObject.FindGameObjectWithTag("BackGroundMusic");
+		if (music)
 		{
-			gameObject.GetComponent<AudioSource>().volume = 0.69f;
+			music.GetComponent<AudioSource>().volume = 0.69f;
 		}
 	}
 
@@ -769,11 +750,9 @@ public class HudScript : MonoBehaviour
 		this.player.GetComponent<Controller3DExample>().enabled = true;
 		this.player.GetComponent<Controller3DExample>().ReLivePlayerAnim();
 		this.player.GetComponent<Controller3DExample>().isDead = false;
-		GameObject[] array = GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY);
-		for (int i = 0; i < array.Length; i++)
+		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY))
 		{
-			GameObject gameObject = array[i];
-			gameObject.GetComponent<AIController>().hudOverride = false;
+			enemy.GetComponent<AIController>().hudOverride = false;
 		}
 		base.StartCoroutine(this.Wait_Blinker());
 		base.StopCoroutine("startTimer");
@@ -787,7 +766,7 @@ public class HudScript : MonoBehaviour
 		// counted down once; this assignment must come after the restart, and the next tick shows
 		// 05:00.
 		this.TimeToComplete_Timer = 300;
-		this.rate = 1f / ((float)this.TimeToComplete_Timer * 1f);
+		this.rate = 1f / this.TimeToComplete_Timer;
 		// The next interstitial is requested 10 seconds later, after the revive ad.
 		base.Invoke("loadAd", 10f);
 	}
@@ -803,10 +782,9 @@ public class HudScript : MonoBehaviour
 
 	private void OpenJailDoors()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("MainControlDoors");
-		foreach (GameObject gameObject in array)
+		foreach (GameObject door in GameObject.FindGameObjectsWithTag("MainControlDoors"))
 		{
-			gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+			door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 		}
 		GameObject.FindGameObjectWithTag("JailDoorSound").GetComponent<AudioSource>().Play();
 	}
@@ -832,6 +810,5 @@ public class HudScript : MonoBehaviour
 			counter--;
 		}
 		this.player.GetComponent<CharacterController>().enabled = true;
-		yield break;
 	}
 }
