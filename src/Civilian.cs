@@ -32,7 +32,7 @@ public class Civilian : MonoBehaviour {
 
 	int die_count ;
 
-	bool killed = true;
+	bool alive = true;
 
 	IEnumerator Start()
 	{
@@ -56,7 +56,7 @@ public class Civilian : MonoBehaviour {
 	{
 		GetComponent<Rigidbody>().WakeUp();
 
-		if(isEscapeLevel && killed)
+		if(isEscapeLevel && alive)
 		{
 			if(target != null)
 			{
@@ -97,7 +97,7 @@ public class Civilian : MonoBehaviour {
 
 			if(Constants. family_die && die_count <= 0)
 			{
-				killed = false;
+				alive = false;
 
 				anim.SetInteger("State", 2);
 

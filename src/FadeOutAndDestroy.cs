@@ -5,7 +5,7 @@ public class FadeOutAndDestroy : MonoBehaviour {
 	TextMesh target;
 	public float intensity = 1.0f;
 	Color color;
-	bool  stopFading;
+	bool  isFading;
 	void Start () {
 		target = GetComponent<TextMesh>();
 		color = target.color;
@@ -16,7 +16,7 @@ public class FadeOutAndDestroy : MonoBehaviour {
 	void Update () {
 		// Nothing changes until FadeIN is called. Alpha then falls at intensity per second, and
 		// after hitting 0 the offset flips to +1 so it rises again.
-		if(stopFading)
+		if(isFading)
 			color.a += offset * intensity * Time.deltaTime;
 		if (color.a < 0)
 		{
@@ -29,7 +29,7 @@ public class FadeOutAndDestroy : MonoBehaviour {
 
 	public void FadeIN(){
 	
-		stopFading = true;
+		isFading = true;
 		color = target.color;
 
 	}
