@@ -168,12 +168,12 @@ public class Constants
 	{
 		isGameOver = false;
 		// The chained assignment sets all five counters to zero in one statement.
-		kill_count_soldier = (kill_count_rocket = (kill_count_copter = (kill_count_copCar = (kill_count_tank = 0))));
+		kill_count_soldier = kill_count_rocket = kill_count_copter = kill_count_copCar = kill_count_tank = 0;
 		LMC.g_enemiesEscaped = 0;
 		LMC.totalEnemyUnitsInScene = 0;
 		LMC.gameplayOver = false;
 		killBonus = 0;
-		currentCash = (currentCoin = 0);
+		currentCash = currentCoin = 0;
 		stageBonus = 0;
 	}
 

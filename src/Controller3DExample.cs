@@ -70,16 +70,15 @@ public class Controller3DExample : MonoBehaviour {
         }
         int weaponId = PreferenceManager.getItemEquipped() - 1;
         if (Constants.retryWithPromoTank && Constants.discountedWeaponInfo != null) {
-            weaponId = (int)Constants.discountedWeaponInfo.id - 1;
+            weaponId = Constants.discountedWeaponInfo.id - 1;
         }
         this.GetComponent<AttackAnimationEventReciever>().weapon = weapons[weaponId];
     }
 
     /// <summary>
-    /// Unlike Awake, var is used directly as a zero-based index into weapons.
+    /// Unlike Awake, weaponId is used directly as a zero-based index into weapons.
     /// </summary>
-    public void UpdateWeapon(int var) {
-        int weaponId = var;
+    public void UpdateWeapon(int weaponId) {
         this.GetComponent<AttackAnimationEventReciever>().weapon = weapons[weaponId];
         this.GetComponent<AttackAnimationEventReciever>().weapon.SetIsPlayer(true);
         weapons[weaponId].gameObject.SetActive(true);
