@@ -440,19 +440,19 @@ public class MainMenu : MonoBehaviour
 
     void OnEnergyRefillPressed()
     {
-        // A refill costs 10 coins and needs energy below full. With enough coins but full energy,
-        // nothing happens.
-        if (PreferenceManager.getPlayerCoins() >= 10 && EnergyManager.EnergyPercentage < 1f)
+        // A refill costs ENERGY_REFILL_COST coins and needs energy below full. With enough coins
+        // but full energy, nothing happens.
+        if (PreferenceManager.getPlayerCoins() >= Constants.ENERGY_REFILL_COST && EnergyManager.EnergyPercentage < 1f)
         {
             EnergyManager.FillEnergy();
-            PreferenceManager.decrementPlayerCoins(10);
+            PreferenceManager.decrementPlayerCoins(Constants.ENERGY_REFILL_COST);
             reloadCash();
             OnEnergyRefillCanceled();
             Methods.playSound(energyRefillSound);
             mEnergyBar.updateBar(EnergyManager.EnergyValue);
         }
         else
-            if (PreferenceManager.getPlayerCoins() < 10)
+            if (PreferenceManager.getPlayerCoins() < Constants.ENERGY_REFILL_COST)
             {
                 this.StorePrefab.GetComponent<NewStoreScript>().ShowInAppPanel(true);
                 OnEnergyRefillCanceled();

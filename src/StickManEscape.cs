@@ -257,8 +257,8 @@ public class StickManEscape : MonoBehaviour {
 			playSound(CollectSound);
 			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			collision.gameObject.SetActive(false);
-			// Finishing the game stores escape level 15 before the completion screen.
-			PreferenceManager.setEscapeLevel(15);
+			// Finishing the game stores the last escape level before the completion screen.
+			PreferenceManager.setEscapeLevel(Constants.LEVELS_IN_BUILD);
             hud.lvlComplete(true);
 		}
 		if( collision.gameObject.tag.Equals("Lever"))
