@@ -4,11 +4,12 @@ using System.Collections;
 public class Tank3DBeforePlayTutorial : MonoBehaviour {    
     public Transform[] OptionsButtons;
     public Transform PlayEnforcer;
+    public BoxCollider scroll;
     /// <summary>
     /// GoToGameplay is static and true exactly while this component is enabled. OnEnable sets it
     /// and OnDisable clears it.
     /// </summary>
-    public BoxCollider scroll;    public static bool GoToGameplay = false;
+    public static bool GoToGameplay = false;
 
     /// <summary>
     /// Subscribes to static MainMenu events. OnDisable must remove the same handlers, or the static
@@ -17,13 +18,15 @@ public class Tank3DBeforePlayTutorial : MonoBehaviour {
     void OnEnable()
     {
         MainMenu.OnPlayPressed += OnPlayPressed;
-        MainMenu.OnLevel1Pressed += OnToGamePlayPressed;        GoToGameplay = true;
+        MainMenu.OnLevel1Pressed += OnToGamePlayPressed;
+        GoToGameplay = true;
         scroll.isTrigger = true;
     }
     void OnDisable()
     {
         MainMenu.OnPlayPressed -= OnPlayPressed;
-        MainMenu.OnLevel1Pressed -= OnToGamePlayPressed;        GoToGameplay = false;
+        MainMenu.OnLevel1Pressed -= OnToGamePlayPressed;
+        GoToGameplay = false;
         scroll.isTrigger = false;
     }
 	// Use this for initialization
