@@ -206,7 +206,7 @@ public class StickManEscape : MonoBehaviour {
 		{
 			playSound(CollectSound);
 			// The effect spawns 0.5 units above the pickup.
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			collision.gameObject.SetActive(false);
 			KeyButton.SetActive (true);
 			Constants.KeyEquipped = true;
@@ -214,20 +214,20 @@ public class StickManEscape : MonoBehaviour {
 		if( collision.gameObject.tag.Equals("FirstAid"))
 		{
 			playSound(CollectSound);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			collision.gameObject.SetActive(false);
 		}
 		if( collision.gameObject.tag.Equals("FoodItem"))
 		{
 			playSound(CollectSound);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			collision.gameObject.SetActive(false);
 		}
 		// A wrong key still shows the key button but leaves KeyEquipped false.
 		if( collision.gameObject.tag.Equals("WrongKey"))
 		{
 			playSound(CollectSound);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			collision.gameObject.SetActive(false);
 			KeyButton.SetActive (true);
 			Constants.KeyEquipped = false;
@@ -236,7 +236,7 @@ public class StickManEscape : MonoBehaviour {
 		if( collision.gameObject.tag.Equals(Constants.TANK3D_TAG_Bat_Prop))
 		{
 			playSound(CollectSound);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			collision.gameObject.SetActive(false);
 			// Switches to weapon 1. The knife and attack button are hidden so only the bat control
 			// is shown.
@@ -248,14 +248,14 @@ public class StickManEscape : MonoBehaviour {
 		if( collision.gameObject.tag.Equals("TelePortThing"))
 		{
 			playSound(CollectSound);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			collision.gameObject.SetActive(false);
 			StartCoroutine (TeleportFunction());
 		}
 		if( collision.gameObject.tag.Equals("GameComplete"))
 		{
 			playSound(CollectSound);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			collision.gameObject.SetActive(false);
 			// Finishing the game stores the last escape level before the completion screen.
 			PreferenceManager.setEscapeLevel(Constants.LEVELS_IN_BUILD);
@@ -264,7 +264,7 @@ public class StickManEscape : MonoBehaviour {
 		if( collision.gameObject.tag.Equals("Lever"))
 		{
 			playSound(CollectSound);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			// Only the collider is disabled, so the lever stays visible for its 20-degree tilt but
 			// can't fire again.
 			collision.gameObject.collider.enabled = false;
@@ -274,7 +274,7 @@ public class StickManEscape : MonoBehaviour {
 		if( collision.gameObject.tag.Equals("Gun"))
 		{
 			playSound(CollectSound);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			collision.gameObject.SetActive(false);
 			EscapeCheckPoint.SetActive(true);
 		}
@@ -389,7 +389,7 @@ public class StickManEscape : MonoBehaviour {
 		if(collision.gameObject.tag.Equals("ComputerRoom"))
 		{
 			playSound(ComputerOffSound);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			PasswordPanel.MoveToPostion(0,false,0.0f);
 			// Pausing after 1 s lets the password panel start moving first.
 			StartCoroutine(PauseGame());
@@ -401,7 +401,7 @@ public class StickManEscape : MonoBehaviour {
 		{
 			playSound(CollectSound);
 			collision.gameObject.SetActive(false);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			// The uniform also sets CardEquiped, so laser fences open with it. Enemies get
 			// runThreshold 0 and their lineofsight is cleared.
 			PLayerMesh.material =  policemanmat;
@@ -420,7 +420,7 @@ public class StickManEscape : MonoBehaviour {
 		if( collision.gameObject.tag.Equals("LaserCard"))
 		{
 			playSound(CollectSound);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			collision.gameObject.SetActive(false);
 			Constants.CardEquiped = true;
 		}
@@ -428,21 +428,21 @@ public class StickManEscape : MonoBehaviour {
 		{
 			playSound(CollectSound);
 			collision.gameObject.SetActive(false);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			CylinderIcon.SetActive(true);
 		}
 		if( collision.gameObject.tag.Equals("TimeBomb"))
 		{
 			playSound(CollectSound);
 			collision.gameObject.SetActive(false);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			TimeBombIcon.SetActive(true);
 		}
 		if( collision.gameObject.tag.Equals("Knife"))
 		{
 			playSound(CollectSound);
 			collision.gameObject.SetActive(false);
-			GameObject Effect = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
+			Instantiate(HolyEffect,new Vector3(collision.transform.position.x,collision.transform.position.y + 0.5f,collision.transform.position.z),Quaternion.identity);
 			knife.SetActive (true);
 		}
 		

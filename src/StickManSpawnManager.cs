@@ -168,7 +168,7 @@ public class StickManSpawnManager : MonoBehaviour
 		Constants.GuardKeyLevel = def.GuardKeyLevel;
 		if(def.ElectricFenceLevel && this.ElectricFence != null)
 		{
-			GameObject fence = (GameObject)Instantiate (this.ElectricFence);
+			Instantiate (this.ElectricFence);
 
 		}
 		if(def.PlayerCamPos!=null)
@@ -450,7 +450,7 @@ public class StickManSpawnManager : MonoBehaviour
 			for (int i=0;i<def.LaserPositions.Length;i++) {
 				// No null check on LaserFence, unlike the cameras, snipers and search lights
 				// above.
-				GameObject laser=(GameObject)Instantiate (LaserFence, def.LaserPositions[i].position, def.LaserPositions[i].rotation);
+				Instantiate (LaserFence, def.LaserPositions[i].position, def.LaserPositions[i].rotation);
 			}
 		}
 	}

@@ -34,7 +34,6 @@ public class Tank3DLevelController : MonoBehaviour {
 		// Waits one physics step so the tagged objects exist before they are counted.
 		yield return new WaitForFixedUpdate ();
 		
-		GameObject player = GameObject.FindGameObjectWithTag (Constants.TANK3D_TAG_PLAYER);
 		playerHealthController = GameObject.FindGameObjectWithTag (Constants.TANK3D_TAG_PLAYER).GetComponent<HealthController> ();
 		
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag (Constants.TANK3D_TAG_ENEMY);
